@@ -56,6 +56,7 @@ public partial class RMScript : RandomMap
         string strREGION = null;
 
         int triggerIDWatcher = -1;
+        int triggerIDLoop = -1;
         int triggerIDSpawner = -1;
 
         int armyIDWatcher = -1;
@@ -104,16 +105,15 @@ public partial class RMScript : RandomMap
         {
             if (bForceArmy)
             {
-                // This loop trigger uses a fixed 19 second timer and its ID is never stored, so no
-                // other trigger here fires it, unlike the nLoopDelay loop in Core_MakeCampAtLoc.
-                CreateTrigger(triggerPrefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
+                // This loop trigger uses a fixed 19 second timer, where Core_MakeCampAtLoc takes nLoopDelay.
+                triggerIDLoop = CreateTrigger(triggerPrefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
 
                 TriggerCondition_Timer(19);
                 TriggerEffect_ArmyMove(playerID: playerID, armyID: armyIDDeployment, strREGION_ENDPOINT: strTargetLoc, strAttackMove: "true");
             }
 
             triggerIDWatcher = CreateTrigger(triggerPrefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
-            TriggerEffect_ArmyMove(playerID: playerID, armyID: armyIDDeployment, strREGION_ENDPOINT: strTargetLoc, strAttackMove: "true");
+            TriggerEffect_ArmyMove(playerID: playerID, armyID: armyIDDeployment, strREGION_ENDPOINT: strTargetLoc, strAttackMove: "true", firingTriggerID: triggerIDLoop);
         }
 
         triggerIDSpawner = CreateTrigger(triggerPrefix + m_CurrentCampIndex + "_TRIGGER_SPAWN", true, false, true);
@@ -129,7 +129,7 @@ public partial class RMScript : RandomMap
 
         if (MaintainCount > 0)
         {
-            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
         }
 
         if (!string.IsNullOrEmpty(strReqQuestVar))
@@ -267,8 +267,7 @@ public partial class RMScript : RandomMap
 
         if (MaintainCount > 0)
         {
-            // This uses a strict "<" while Core_MakeCampInArea uses "<=", so here the count stays
-            // at MaintainCount, whereas the area camp allows one unit more.
+            // Both camp helpers use a strict "<", so the count stays at MaintainCount.
             TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
         }
 
