@@ -1,7 +1,6 @@
 // The engine's plain stand-in. The game engine that loads random map scripts is not available here, so
 // this file builds no map and runs no trigger: it records in Log, one line per call, what the script asks
 // of the engine, and answers what the script reads back. Only the members that the script calls are here.
-using System;
 using System.Collections.Generic;
 
 public enum TriggerPriority
