@@ -7,7 +7,7 @@ public partial class RMScript
     /// complete, nQuantity of strDeployUnit join a new army at one of spawnZones and hunt toward one
     /// of huntZones, re-sent there every nLoopDelay seconds. Waves take the zones in turn.
     /// </summary>
-    private int UtilsWA_SpawnWave(float nStartDelay, int playerID, string strDeployUnit, int nQuantity, float nSpawnInterval, float nLoopDelay, List<string> spawnZones, List<string> huntZones)
+    private void UtilsWA_SpawnWave(float nStartDelay, int playerID, string strDeployUnit, int nQuantity, float nSpawnInterval, float nLoopDelay, List<string> spawnZones, List<string> huntZones)
     {
         string triggerPrefix = "UtilsWA_WAVE_" + m_CurrentCampIndex;
         string strSpawnZone = spawnZones[m_CurrentCampIndex % spawnZones.Count];
@@ -31,6 +31,5 @@ public partial class RMScript
         TriggerEffect_FireEvent(triggerIDSpawner);
 
         m_CurrentCampIndex++;
-        return triggerIDSpawner;
     }
 }
