@@ -389,9 +389,10 @@ public partial class RMScript : RandomMap
         List<string> raiderHuntZones = new List<string>();
         raiderHuntZones.Add(GetTriggerLocationString(150, 150));
 
-        string INF01ATK = UtilsCH_GetCivUnitBuiltBy_INF01(1, playerArrayIndexInCH: 1, minTypeTierVarOneBased: 1);
-        string SIE01ATK = UtilsCH_GetCivUnitBuiltBy_SIE01(1, playerArrayIndexInCH: 1, minTypeTierVarOneBased: 3);
-        string CAV01ATK = UtilsCH_GetCivUnitBuiltBy_CAV01(1, playerArrayIndexInCH: 1, minTypeTierVarOneBased: 2);
+        int playerArrayIndexInCH = UtilsCH_GetCivArrayIndex(1);
+        string INF01ATK = UtilsCH_GetCivUnitBuiltBy_INF01(1, playerArrayIndexInCH: playerArrayIndexInCH, minTypeTierVarOneBased: 1);
+        string SIE01ATK = UtilsCH_GetCivUnitBuiltBy_SIE01(1, playerArrayIndexInCH: playerArrayIndexInCH, minTypeTierVarOneBased: 3);
+        string CAV01ATK = UtilsCH_GetCivUnitBuiltBy_CAV01(1, playerArrayIndexInCH: playerArrayIndexInCH, minTypeTierVarOneBased: 2);
 
         UtilsWA_SpawnWave(10f, 2, INF01ATK, 2, 20, 15, raiderSpawnZones, raiderHuntZones);
         UtilsWA_SpawnWave(30f, 2, INF01ATK, 3, 20, 15, raiderSpawnZones, raiderHuntZones);

@@ -145,7 +145,7 @@ public class MapTests
         }
 
         Assert.Equal(new[] { 10, 30, 50, 60, 60, 80, 120 }.Select(time => "Timer " + time), waveStarts);
-        Assert.Equal(new[] { "Eg_Inf_Spearman x2", "Eg_Inf_Spearman x3", "Eg_Sie_Trebuchet x1", "Eg_Inf_Spearman x4", "Eg_Cav_WarElephant x2", "Eg_Inf_Spearman x10", "Eg_Cav_WarElephant x6" }, waveUnits);
+        Assert.Equal(new[] { "Gr_Inf_Hoplite x2", "Gr_Inf_Hoplite x3", "Gr_Sie_Palintonon x1", "Gr_Inf_Hoplite x4", "Gr_Cav_Podromos x2", "Gr_Inf_Hoplite x10", "Gr_Cav_Podromos x6" }, waveUnits);
         Assert.Single(triggers.Values, trigger => trigger.Skip(1).SequenceEqual(new[] { "Timer 210", "QuestVarSet ATTACK_COMPLETE 1" }));
     }
 
