@@ -12,11 +12,11 @@ public partial class RMScript
     }
 
     /// <summary>
-    /// Places the grouping strCrampType for the player at camp_X, camp_Z metres.
+    /// Places the grouping strCampType for the player at camp_X, camp_Z metres.
     /// </summary>
-    private void UtilsAH_AddGrouping(int playerID, string strCrampType, float camp_X, float camp_Z, string strNamePrefix, int iCampCounter, bool bRotate)
+    private void UtilsAH_AddGrouping(int playerID, string strCampType, float camp_X, float camp_Z, string strNamePrefix, int iCampCounter, bool bRotate)
     {
-        PlaceGrouping(playerID, strNamePrefix + iCampCounter + "_GROUPING_" + m_CurrentGroupIndex, strCrampType, camp_X, camp_Z, playerGroupingClass, bRotate);
+        PlaceGrouping(playerID, strNamePrefix + iCampCounter + "_GROUPING_" + m_CurrentGroupIndex, strCampType, camp_X, camp_Z, playerGroupingClass, bRotate);
         m_CurrentGroupIndex++;
     }
 }

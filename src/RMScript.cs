@@ -98,7 +98,7 @@ public partial class RMScript : RandomMap
 
         if (!string.IsNullOrEmpty(strCampGrouping))
         {
-            UtilsAH_AddGrouping(playerID: playerID, strCrampType: strCampGrouping, camp_X: x + offsetX, camp_Z: z + offsetZ, strNamePrefix: triggerPrefix, iCampCounter: m_CurrentCampIndex, bRotate: bRotate);
+            UtilsAH_AddGrouping(playerID: playerID, strCampType: strCampGrouping, camp_X: x + offsetX, camp_Z: z + offsetZ, strNamePrefix: triggerPrefix, iCampCounter: m_CurrentCampIndex, bRotate: bRotate);
         }
 
         if (!String.IsNullOrEmpty(strTargetLoc))
@@ -230,7 +230,7 @@ public partial class RMScript : RandomMap
 
         if (!String.IsNullOrEmpty(strCampGrouping))
         {
-            UtilsAH_AddGrouping(playerID: playerID, strCrampType: strCampGrouping, camp_X: x + offsetX, camp_Z: z + offsetZ, strNamePrefix: triggerPrefix, iCampCounter: m_CurrentCampIndex, bRotate: bRotate);
+            UtilsAH_AddGrouping(playerID: playerID, strCampType: strCampGrouping, camp_X: x + offsetX, camp_Z: z + offsetZ, strNamePrefix: triggerPrefix, iCampCounter: m_CurrentCampIndex, bRotate: bRotate);
         }
 
         if (!String.IsNullOrEmpty(strTargetLoc))
