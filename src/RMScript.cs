@@ -137,9 +137,8 @@ public partial class RMScript : RandomMap
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
         }
 
-        // Spawning stops once player population reaches 180, which matches m_MaxPopAllowed, though
-        // the number is written out here rather than read from that field.
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        // Spawning stops once player population reaches m_MaxPopAllowed.
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         // Every camp checks the same "ATTACK_COMPLETE" quest variable, so one flag set elsewhere
         // shuts down all spawners at once.
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
@@ -276,7 +275,7 @@ public partial class RMScript : RandomMap
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
         }
 
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
         TriggerEffect_ArmyDeploy(playerID: playerID, armyID: armyIDDeployment, strOBJECTID: strDeployUnit, strREGION: strREGION, nQUANTITY: 1, strUseHyperTransport: busyCheck);
