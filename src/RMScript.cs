@@ -51,7 +51,6 @@ public partial class RMScript : RandomMap
         float z = 0;
 
         string triggerPrefix = "UtilsCA_CAMPA_";
-        string busyCheck = "true";
 
         string strREGION = null;
 
@@ -143,7 +142,7 @@ public partial class RMScript : RandomMap
         // shuts down all spawners at once.
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
-        TriggerEffect_ArmyDeploy(playerID: playerID, armyID: armyIDDeployment, strOBJECTID: strDeployUnit, strREGION: strREGION, nQUANTITY: 1, strUseHyperTransport: busyCheck);
+        TriggerEffect_ArmyDeploy(playerID: playerID, armyID: armyIDDeployment, strOBJECTID: strDeployUnit, strREGION: strREGION, nQUANTITY: 1, strUseHyperTransport: "true");
         if (triggerIDWatcher > -1)
         {
             TriggerEffect_FireEvent(triggerIDWatcher);
@@ -177,7 +176,6 @@ public partial class RMScript : RandomMap
         float z = 0;
 
         string triggerPrefix = "UtilsCA_CAMPL_";
-        string busyCheck = "true";
 
         string strREGION = null;
 
@@ -278,7 +276,7 @@ public partial class RMScript : RandomMap
         TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
-        TriggerEffect_ArmyDeploy(playerID: playerID, armyID: armyIDDeployment, strOBJECTID: strDeployUnit, strREGION: strREGION, nQUANTITY: 1, strUseHyperTransport: busyCheck);
+        TriggerEffect_ArmyDeploy(playerID: playerID, armyID: armyIDDeployment, strOBJECTID: strDeployUnit, strREGION: strREGION, nQUANTITY: 1, strUseHyperTransport: "true");
         if (triggerIDWatcher > -1)
         {
             TriggerEffect_FireEvent(triggerIDWatcher);
