@@ -54,7 +54,7 @@ public partial class RMScript : RandomMap
 
         string strREGION = null;
 
-        int triggerIDWatcher = -1;
+        int triggerIDMove = -1;
         int triggerIDLoop = -1;
         int triggerIDSpawner = -1;
 
@@ -111,7 +111,7 @@ public partial class RMScript : RandomMap
                 TriggerEffect_ArmyMove(playerID: playerID, armyID: armyIDDeployment, strREGION_ENDPOINT: strTargetLoc, strAttackMove: "true");
             }
 
-            triggerIDWatcher = CreateTrigger(triggerPrefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
+            triggerIDMove = CreateTrigger(triggerPrefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
             TriggerEffect_ArmyMove(playerID: playerID, armyID: armyIDDeployment, strREGION_ENDPOINT: strTargetLoc, strAttackMove: "true", firingTriggerID: triggerIDLoop);
         }
 
@@ -143,9 +143,9 @@ public partial class RMScript : RandomMap
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
         TriggerEffect_ArmyDeploy(playerID: playerID, armyID: armyIDDeployment, strOBJECTID: strDeployUnit, strREGION: strREGION, nQUANTITY: 1, strUseHyperTransport: "true");
-        if (triggerIDWatcher > -1)
+        if (triggerIDMove > -1)
         {
-            TriggerEffect_FireEvent(triggerIDWatcher);
+            TriggerEffect_FireEvent(triggerIDMove);
         }
 
         if (nStartDelay > 0)
@@ -179,7 +179,7 @@ public partial class RMScript : RandomMap
 
         string strREGION = null;
 
-        int triggerIDWatcher = -1;
+        int triggerIDMove = -1;
         int triggerIDLoop = -1;
         int triggerIDSpawner = -1;
 
@@ -240,7 +240,7 @@ public partial class RMScript : RandomMap
                 TriggerEffect_ArmyMove(playerID: playerID, armyID: armyIDDeployment, strREGION_ENDPOINT: strTargetLoc, strAttackMove: "true");
             }
 
-            triggerIDWatcher = CreateTrigger(triggerPrefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
+            triggerIDMove = CreateTrigger(triggerPrefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
             // The move trigger also fires the loop trigger, so after the first deploy the army
             // keeps getting the attack-move order every nLoopDelay seconds.
             TriggerEffect_ArmyMove(playerID: playerID, armyID: armyIDDeployment, strREGION_ENDPOINT: strTargetLoc, strAttackMove: "true", firingTriggerID: triggerIDLoop);
@@ -277,9 +277,9 @@ public partial class RMScript : RandomMap
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
         TriggerEffect_ArmyDeploy(playerID: playerID, armyID: armyIDDeployment, strOBJECTID: strDeployUnit, strREGION: strREGION, nQUANTITY: 1, strUseHyperTransport: "true");
-        if (triggerIDWatcher > -1)
+        if (triggerIDMove > -1)
         {
-            TriggerEffect_FireEvent(triggerIDWatcher);
+            TriggerEffect_FireEvent(triggerIDMove);
         }
 
         if (nStartDelay > 0)
